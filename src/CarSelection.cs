@@ -92,7 +92,7 @@ public class CarSelection : MonoBehaviour
         {
             i = 0;
         }
-        // currCarPrice still holds last frame's price here; it is refreshed two lines below.
+        currCarPrice = prices[i];
         if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i)
         {
             price.text = "Unlocked".ToString();
@@ -101,7 +101,6 @@ public class CarSelection : MonoBehaviour
         {
             price.text = currCarPrice.ToString();
         }
-        currCarPrice = prices[i];
         // A car counts as unlocked when it is free or when its "Unlocked" key holds its own index.
         // For car 0, the default 0 already matches.
         if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i)
