@@ -26,7 +26,7 @@ namespace UnityEngine
         /// <summary>A key press, seen by the next frame's Update.</summary>
         public static void Press(KeyCode key) => keys.Add(key);
 
-        /// <summary>Drops the loaded scene, builds scene index and wakes its active objects.</summary>
+        /// <summary>Drops the loaded scene, builds scene index and starts its active objects.</summary>
         public static void Load(int index)
         {
             objects.Clear();
@@ -36,15 +36,14 @@ namespace UnityEngine
             RenderSettings.skybox = null;
             active = new Scene(index, scenes[index].name);
             scenes[index].build();
-            Awaken();
+            Begin();
         }
 
         /// <summary>One frame: Awake and OnEnable, Start, Update, due Invokes, coroutines, then a scene load.</summary>
         public static void Frame()
         {
             Time.time += FrameTime * Time.timeScale;
-            Awaken();
-            ForEachScript(s => s.awoken && !s.started, s => { s.started = true; s.Send("Start"); });
+            Begin();
             ForEachScript(s => s.started, s => s.Send("Update"));
             keys.Clear();
             foreach (var call in invokes.Where(c => c.due <= Time.time + 0.0001f).OrderBy(c => c.due).ToList())
@@ -59,12 +58,14 @@ namespace UnityEngine
             if (pendingScene >= 0) Load(pendingScene);
         }
 
-        static void Awaken()
+        /// <summary>Awake and OnEnable for active objects that have not had them, then Start where due.</summary>
+        static void Begin()
         {
             for (int i = 0; i < objects.Count; i++)
             {
                 if (objects[i].activeInHierarchy) objects[i].Wake(false);
             }
+            ForEachScript(s => s.awoken && !s.started, s => { s.started = true; s.Send("Start"); });
         }
 
         static void ForEachScript(Func<MonoBehaviour, bool> due, Action<MonoBehaviour> message)
