@@ -2,10 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// Rings share one static counter per colour. Reaching three of a colour completes one mission, and
-/// five completes another.
+/// five completes another. Each ring pays and counts once per scene load.
 /// </summary>
 public class Rings : MonoBehaviour
 {
+    bool passed;
+
     void Start()
     {
         // Every ring's Start zeroes the shared counters, so counts begin fresh on each scene load.
@@ -16,8 +18,13 @@ public class Rings : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        if (passed)
+        {
+            return;
+        }
         if (other.gameObject.tag == "Player" && gameObject.tag == "yellowRing")
         {
+            passed = true;
             // Each ring pays 50 coins into TotalScore, which CarSelection spends on cars.
             PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + 50);
             RingSound.instance.sound.Play();
@@ -56,6 +63,7 @@ public class Rings : MonoBehaviour
         }
         if (other.gameObject.tag == "Player" && gameObject.tag == "orangeRing")
         {
+            passed = true;
             PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + 50);
             RingSound.instance.sound.Play();
             RingSound.instance.coinsPanel.SetActive(true);
@@ -89,6 +97,7 @@ public class Rings : MonoBehaviour
         }
         if (other.gameObject.tag == "Player" && gameObject.tag == "greenRing")
         {
+            passed = true;
             PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + 50);
             RingSound.instance.sound.Play();
             RingSound.instance.coinsPanel.SetActive(true);

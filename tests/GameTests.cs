@@ -213,6 +213,8 @@ public class GameTests
         Assert.True(Shown("CoinsPanel"));
         Play("wait 1");
         Assert.False(Shown("CoinsPanel"));
+        Play("enter YellowRing1 Car0", "enter YellowRing1 Car0", "wait 2");
+        Assert.Equal((50, 0), (PlayerPrefs.GetInt("TotalScore"), PlayerPrefs.GetInt("mission_1")));
         Play("enter YellowRing2 Car0", "enter YellowRing3 Car0");
         Assert.Equal(1, PlayerPrefs.GetInt("mission_1"));
         Assert.False(Shown("SuccessDialog"));
