@@ -15,11 +15,11 @@ public class BuildingTexture : MonoBehaviour
         m_Renderer = GetComponent<Renderer>();
         if (PlayerPrefs.GetInt("DayNightMode") == 0)
          {
-            m_Renderer.material.mainTexture = buildingTexture[0] as Texture;
+            m_Renderer.material.mainTexture = buildingTexture[0];
         }
         else
         {
-            m_Renderer.material.mainTexture = buildingTexture[1] as Texture;
+            m_Renderer.material.mainTexture = buildingTexture[1];
         }
     }
 
@@ -31,11 +31,11 @@ public class BuildingTexture : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("DayNightMode") == 0)
             {
-                m_Renderer.material.mainTexture = buildingTexture[0] as Texture;
+                m_Renderer.material.mainTexture = buildingTexture[0];
             }
             else
             {
-                m_Renderer.material.mainTexture = buildingTexture[1] as Texture;
+                m_Renderer.material.mainTexture = buildingTexture[1];
             }
         }
     }

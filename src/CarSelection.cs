@@ -95,7 +95,7 @@ public class CarSelection : MonoBehaviour
         currCarPrice = prices[i];
         if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i)
         {
-            price.text = "Unlocked".ToString();
+            price.text = "Unlocked";
         }
         else
         {
@@ -199,7 +199,7 @@ public class CarSelection : MonoBehaviour
     public void LoadTheLevel(int a)
     {
 
-        loadingScreenBG.gameObject.SetActive(true);
+        loadingScreenBG.SetActive(true);
         StartCoroutine(LoadLevelWithRealProgressBar(a));
 
     }

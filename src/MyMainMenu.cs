@@ -81,11 +81,11 @@ public class MyMainMenu : MonoBehaviour {
     {
         if(PlayerPrefs.GetInt("ToggleSounds") == 0)
         {
-            soundImage.sprite = soundOff as Sprite;
+            soundImage.sprite = soundOff;
         }
         else
         {
-            soundImage.sprite = soundOn as Sprite;
+            soundImage.sprite = soundOn;
         }
     }
 
@@ -115,7 +115,7 @@ public class MyMainMenu : MonoBehaviour {
     public void LoadTheLevel(int a)
     {
 
-        loadingScreenBG.gameObject.SetActive(true);
+        loadingScreenBG.SetActive(true);
         StartCoroutine(LoadLevelWithRealProgressBar(a));
 
     }

@@ -14,12 +14,12 @@ public class SkyboxChange : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("DayNightMode") == 0)
         {
-            RenderSettings.skybox = skyboxes[0] as Material;
+            RenderSettings.skybox = skyboxes[0];
             directionalLight.SetActive(true);
         }
         else
         {
-            RenderSettings.skybox = skyboxes[1] as Material;
+            RenderSettings.skybox = skyboxes[1];
             directionalLight.SetActive(false);
         }
     }
@@ -32,12 +32,12 @@ public class SkyboxChange : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("DayNightMode") == 0)
             {
-                RenderSettings.skybox = skyboxes[0] as Material;
+                RenderSettings.skybox = skyboxes[0];
                 directionalLight.SetActive(true);
             }
             else
             {
-                RenderSettings.skybox = skyboxes[1] as Material;
+                RenderSettings.skybox = skyboxes[1];
                 directionalLight.SetActive(false);
             }
         }
