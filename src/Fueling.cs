@@ -24,8 +24,7 @@ public class Fueling : MonoBehaviour
             // Each station counts once and then disables itself.
             fuelCount++;
             PlayerPrefs.SetInt("Fueling", fuelCount);
-            int flu = PlayerPrefs.GetInt("Fueling");
-            Debug.Log("Fueling # " + flu);
+            Debug.Log("Fueling # " + PlayerPrefs.GetInt("Fueling"));
           
             UIScript.fuelingFlag = true;
             this.gameObject.SetActive(false);

@@ -25,9 +25,8 @@ public class HighJump : MonoBehaviour {
         {
             Debug.Log("Height : " +Player.transform.position.y*5.55f);
             height = Player.transform.position.y * 5.55f;
-            int x = (int)height;
             heightBox.SetActive(true);
-            heightValue.text = x.ToString();
+            heightValue.text = ((int)height).ToString();
 
             // y 45 gives 45 × 5.55 = 249.75, which the meter shows as 249.
             if (Player.transform.position.y >= 45.0f && PlayerPrefs.GetInt("mission_10") == 0)
