@@ -12,7 +12,7 @@ public class CarSelection : MonoBehaviour
     public float speed = 2.5f;
     public Transform[] cars;
     public GameObject[] properties;
-    int i = 0;
+    int currentCar = 0;
     public int[] prices;
 
     public GameObject lockBtn;
@@ -45,8 +45,8 @@ public class CarSelection : MonoBehaviour
       
         cashDialog.SetActive(false);
         PlayerPrefs.SetInt("FirstTime",1);
-        // Shows only the first car at start, because i starts at 0.
-        ActiveCras(i);
+        // Shows only the first car at start, because currentCar starts at 0.
+        ActivateCar(currentCar);
     }
 
     void Update()
@@ -55,28 +55,28 @@ public class CarSelection : MonoBehaviour
 
            // Only indices 0 to 3 have a properties panel, so the array needs at least four
            // entries.
-           if(i == 0)
+           if(currentCar == 0)
         {
             properties[0].SetActive(true);
             properties[1].SetActive(false);
             properties[2].SetActive(false);
             properties[3].SetActive(false);
         }
-         else if(i == 1)
+         else if(currentCar == 1)
         {
             properties[0].SetActive(false);
             properties[1].SetActive(true);
             properties[2].SetActive(false);
             properties[3].SetActive(false);
         }
-        else if (i == 2)
+        else if (currentCar == 2)
         {
             properties[0].SetActive(false);
             properties[1].SetActive(false);
             properties[2].SetActive(true);
             properties[3].SetActive(false);
         }
-        else if (i == 3)
+        else if (currentCar == 3)
         {
             properties[0].SetActive(false);
             properties[1].SetActive(false);
@@ -84,16 +84,16 @@ public class CarSelection : MonoBehaviour
             properties[3].SetActive(true);
         }
 
-        if (i < 0)
+        if (currentCar < 0)
         {
-            i = cars.Length - 1;
+            currentCar = cars.Length - 1;
         }
-        if (i == cars.Length)
+        if (currentCar == cars.Length)
         {
-            i = 0;
+            currentCar = 0;
         }
-        currCarPrice = prices[i];
-        if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i)
+        currCarPrice = prices[currentCar];
+        if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + currentCar) == currentCar)
         {
             price.text = "Unlocked";
         }
@@ -103,7 +103,7 @@ public class CarSelection : MonoBehaviour
         }
         // A car counts as unlocked when it is free or when its "Unlocked" key holds its own index.
         // For car 0, the default 0 already matches.
-        if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i)
+        if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + currentCar) == currentCar)
         {
             lockBtn.SetActive(false);
             lockPic.SetActive(false);
@@ -126,12 +126,12 @@ public class CarSelection : MonoBehaviour
     public  void Next()
     {
         
-        i++;
-        if (i >= cars.Length)
+        currentCar++;
+        if (currentCar >= cars.Length)
         {
-            i = 0;
+            currentCar = 0;
         }
-        ActiveCras(i);
+        ActivateCar(currentCar);
     }
 
     /// <summary>
@@ -139,12 +139,12 @@ public class CarSelection : MonoBehaviour
     /// </summary>
     public void Back()
     {
-        i--;
-        if (i < 0)
+        currentCar--;
+        if (currentCar < 0)
         {
-            i = cars.Length - 1;
+            currentCar = cars.Length - 1;
         }
-        ActiveCras(i);
+        ActivateCar(currentCar);
     }
 
     public void Unlock()
@@ -154,7 +154,7 @@ public class CarSelection : MonoBehaviour
         if (PlayerPrefs.GetInt("TotalScore") >= currCarPrice)
         {
             PlayerPrefs.SetInt("TotalScore",PlayerPrefs.GetInt("TotalScore")-currCarPrice);
-            PlayerPrefs.SetInt("Unlocked" + i, i);
+            PlayerPrefs.SetInt("Unlocked" + currentCar, currentCar);
             PlayerPrefs.SetInt("unlockedLevels", 0);
         }
         else
@@ -169,7 +169,7 @@ public class CarSelection : MonoBehaviour
     public void Ok()
     {
         cashDialog.SetActive(false);
-        ActiveCras(i);
+        ActivateCar(currentCar);
     }
 
     public void Select()
@@ -178,7 +178,7 @@ public class CarSelection : MonoBehaviour
         // LoadCarInLevel reads it.
         LoadTheLevel(SceneManager.GetActiveScene().buildIndex + 1);
         HideAllCars();
-        PlayerPrefs.SetInt("SelectedCar", i);
+        PlayerPrefs.SetInt("SelectedCar", currentCar);
        
     }
 
@@ -196,20 +196,20 @@ public class CarSelection : MonoBehaviour
 
     #region LoadingScreen
 
-    public void LoadTheLevel(int a)
+    public void LoadTheLevel(int sceneIndex)
     {
 
         loadingScreenBG.SetActive(true);
-        StartCoroutine(LoadLevelWithRealProgressBar(a));
+        StartCoroutine(LoadLevelWithRealProgressBar(sceneIndex));
 
     }
 
     /// <summary>
     /// The loaded scene activates as soon as it is ready. Loading progress is never polled.
     /// </summary>
-    IEnumerator LoadLevelWithRealProgressBar(int a)
+    IEnumerator LoadLevelWithRealProgressBar(int sceneIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneIndex);
         ao.allowSceneActivation = true;
 
         yield return null;
@@ -219,7 +219,7 @@ public class CarSelection : MonoBehaviour
     /// <summary>
     /// Leaves exactly one car active: the one at index j.
     /// </summary>
-    void ActiveCras(int j)
+    void ActivateCar(int j)
     {
         for (int a = 0; a < cars.Length; a++)
         {
