@@ -112,20 +112,20 @@ public class MyMainMenu : MonoBehaviour {
     /// <summary>
     /// Shows the loading background before the asynchronous load begins.
     /// </summary>
-    public void LoadTheLevel(int a)
+    public void LoadTheLevel(int sceneIndex)
     {
 
         loadingScreenBG.SetActive(true);
-        StartCoroutine(LoadLevelWithRealProgressBar(a));
+        StartCoroutine(LoadLevelWithRealProgressBar(sceneIndex));
 
     }
 
     /// <summary>
     /// The new scene activates as soon as it is loaded, with no progress tracking.
     /// </summary>
-    IEnumerator LoadLevelWithRealProgressBar(int a)
+    IEnumerator LoadLevelWithRealProgressBar(int sceneIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneIndex);
         ao.allowSceneActivation = true;
 
         yield return null;
