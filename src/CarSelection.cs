@@ -200,14 +200,14 @@ public class CarSelection : MonoBehaviour
     {
 
         loadingScreenBG.SetActive(true);
-        StartCoroutine(LoadLevelWithRealProgressBar(sceneIndex));
+        StartCoroutine(LoadLevelAsync(sceneIndex));
 
     }
 
     /// <summary>
     /// The loaded scene activates as soon as it is ready. Loading progress is never polled.
     /// </summary>
-    IEnumerator LoadLevelWithRealProgressBar(int sceneIndex)
+    IEnumerator LoadLevelAsync(int sceneIndex)
     {
         ao = SceneManager.LoadSceneAsync(sceneIndex);
         ao.allowSceneActivation = true;

@@ -116,14 +116,14 @@ public class MyMainMenu : MonoBehaviour {
     {
 
         loadingScreenBG.SetActive(true);
-        StartCoroutine(LoadLevelWithRealProgressBar(sceneIndex));
+        StartCoroutine(LoadLevelAsync(sceneIndex));
 
     }
 
     /// <summary>
     /// The new scene activates as soon as it is loaded, with no progress tracking.
     /// </summary>
-    IEnumerator LoadLevelWithRealProgressBar(int sceneIndex)
+    IEnumerator LoadLevelAsync(int sceneIndex)
     {
         ao = SceneManager.LoadSceneAsync(sceneIndex);
         ao.allowSceneActivation = true;
