@@ -24,7 +24,7 @@ public class Fueling : MonoBehaviour
             // Each station counts once and then disables itself.
             fuelCount++;
             PlayerPrefs.SetInt("Fueling", fuelCount);
-            Debug.Log("Fueling # " + PlayerPrefs.GetInt("Fueling"));
+            Debug.Log("Fueling # " + fuelCount);
           
             UIScript.fuelingFlag = true;
             this.gameObject.SetActive(false);
